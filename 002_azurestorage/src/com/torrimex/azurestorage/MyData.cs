@@ -48,8 +48,14 @@ namespace com.torrimex.azurestorage
 
         public MyData Clone()
         {
-            // A shallow copy: the clone points to the same four member objects as the original.
-            return (MyData)this.MemberwiseClone();
+            // The clone gets its own four member objects holding the same values, so edits to it
+            // leave the original untouched.
+            MyData clone = new MyData();
+            clone.operationSuccess.SetValue(operationSuccess.GetValue());
+            clone.useOperationSuccess.SetLogical(useOperationSuccess.GetLogical());
+            clone.operationSuccessLogical.SetValue(operationSuccessLogical.GetValue());
+            clone.useOperationSuccessLogical.SetLogical(useOperationSuccessLogical.GetLogical());
+            return clone;
         }
 
         /// <summary>
