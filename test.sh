@@ -12,7 +12,7 @@ if [ -n "$missing" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
 fi
-dotnet build TorriMex.sln -nologo -v quiet
+dotnet build TorriMex.slnx -nologo -v quiet
 [ -f azurite/azurite.pid ] || trap 'azurite/azurite.sh stop' EXIT
 azurite/azurite.sh start
 export MONO_IOMAP=all
