@@ -54,6 +54,9 @@ public class RuntimeStepTests
         string local = Directory.CreateDirectory(Path.Combine(folder, "in")).FullName + "/";
         Assert.Contains("operationSuccess = a.txt.downloaded\n", Host.Step("DownloadBlobs", container + "|docs|" + local));
         Assert.Equal("content of a", File.ReadAllText(local + "a.txt.downloaded"));
+        string withoutSeparator = Directory.CreateDirectory(Path.Combine(folder, "bare")).FullName;
+        Host.Step("DownloadBlobs", container + "|docs|" + withoutSeparator);
+        Assert.Equal("content of a", File.ReadAllText(Path.Combine(withoutSeparator, "a.txt.downloaded")));
     }
 
     [Fact]
@@ -97,6 +100,13 @@ public class RuntimeStepTests
             Assert.Contains("flow started: Argument1=Alex_" + i + ", Argument2=Robin_" + i + "\n", output);
         }
         Assert.DoesNotContain("Alex_10", output);
+    }
+
+    [Fact]
+    public void TesterTriggerIsCreatedWithoutAFixedFolder()
+    {
+        new TorriMex.Integration.Sdk.Trigger.tester();
+        Assert.Equal("kk", File.ReadAllText(Path.Combine(Path.GetTempPath(), "WriteText.txt")));
     }
 
     [Fact]

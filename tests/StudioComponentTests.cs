@@ -47,11 +47,13 @@ public class StudioComponentTests
         MyData data = new MyData();
         MyViewModel viewModel = new MyViewModel(data, new StudioUtils(), new ResourceConfiguration(new string[0]));
         System.Console.SetIn(new StringReader("SuccessBlob\n"));
+        Assert.False(viewModel.DataWasChanged());
         viewModel.OperationSuccess = OperationSuccessEnum.Variable;
         viewModel.editOperationSuccess(null);
 
         Assert.False(data.useOperationSuccess.GetLogical());
         Assert.Null(data.operationSuccess.GetValue());
+        Assert.True(viewModel.DataWasChanged());
         viewModel.CommitChanges();
         Assert.True(data.useOperationSuccess.GetLogical());
         Assert.Equal("SuccessBlob", data.operationSuccess.GetValue());

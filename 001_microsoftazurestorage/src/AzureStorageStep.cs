@@ -58,8 +58,7 @@ public class AzureStorageStep : IStep
 
             UserProperty outputField = stepParams.getUserProperty("operationSuccess");
             // Fetched before the operation runs so the catch block can set it false; if the
-            // failure occurs earlier it is still null and the catch throws a
-            // NullReferenceException instead.
+            // failure occurs earlier it is still null and only the SDKException is thrown.
             outputFieldLogical = stepParams.getUserProperty("operationSuccessLogical");
 
             returnvalue = Operation.GetOperation(payload, _storageConnectionString, AzureEndpointSuffix, AzureAccountName, AzureAccountKey);
@@ -75,7 +74,7 @@ public class AzureStorageStep : IStep
         }
         catch (Exception e)
         {
-            outputFieldLogical.setLogical(false);
+            if (outputFieldLogical != null) outputFieldLogical.setLogical(false);
             // Any failure is rethrown to the server as SDKException code 669 carrying only the
             // message.
             throw new SDKException(669, e.Message);

@@ -132,9 +132,8 @@ namespace com.torrimex.microsoftazurestorage
                 // skipped so no file named only ".downloaded" is written.
                 if (fileName != "")
                 {
-                    // The local folder is concatenated directly, so it must already end with a
-                    // path separator; "C:\in" plus "a.txt" gives "C:\ina.txt.downloaded".
-                    destinationfile = localfoldername + fileName + ".downloaded";
+                    // The file goes inside the local folder, whether or not it ends with a separator.
+                    destinationfile = Path.Combine(localfoldername, fileName + ".downloaded");
                     
                     fileslist = fileslist + fileName + ".downloaded" + "\n";
 

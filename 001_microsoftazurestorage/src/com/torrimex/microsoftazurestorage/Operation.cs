@@ -107,6 +107,10 @@ namespace com.torrimex.microsoftazurestorage
                                         blobname = nodes[0].ChildNodes.Item(1).InnerText.Trim();
                                         returnvalue = AzureStorageMethods.DeleteBlobInContainer (AzureEndpointSuffix, AzureAccountName, AzureAccountKey, containername, blobname);                                        
                                     }
+                                    else
+                                    {
+                                        throw new Exception("No known operation in the payload");
+                                    }
                                 }
                             }
                         }
@@ -114,8 +118,6 @@ namespace com.torrimex.microsoftazurestorage
                     
                 }
             }
-         // If no known operation element is present, an empty string is returned and the step
-         // still reports success.
          return returnvalue;
         }
         

@@ -172,9 +172,11 @@ namespace com.torrimex.azurestorage
 
         public bool DataWasChanged()
         {
-            // Relies on MyData.Equals, which MyData does not override, so this compares
-            // references.
-            return !WorkData.Equals(OriginalData);
+            // Compares the working copy's four values with the original's.
+            return WorkData.operationSuccess.GetValue() != OriginalData.operationSuccess.GetValue()
+                || WorkData.useOperationSuccess.GetLogical() != OriginalData.useOperationSuccess.GetLogical()
+                || WorkData.operationSuccessLogical.GetValue() != OriginalData.operationSuccessLogical.GetValue()
+                || WorkData.useOperationSuccessLogical.GetLogical() != OriginalData.useOperationSuccessLogical.GetLogical();
         }
 
 

@@ -21,8 +21,8 @@ namespace TorriMex.Integration.Sdk.Trigger
         StateObjClass StateObj;
         public tester()
         {
-            // Runs on construction and throws if the directory does not exist.
-            System.IO.File.WriteAllText(@"C:\temp\WriteText.txt", "kk");
+            // Runs on construction and writes into the machine's temporary folder.
+            System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "WriteText.txt"), "kk");
 
         }
         public void load(TriggerGeneralParams triggerConfiguration, FlowLauncher lp)
@@ -65,14 +65,15 @@ namespace TorriMex.Integration.Sdk.Trigger
             }
             catch (Exception e)
             {
-                // Rethrowing with throw e resets the stack trace; on the timer thread this
-                // exception is unhandled.
-                throw e;
+                // Shown rather than rethrown, as an exception left unhandled on the timer thread
+                // would end the host process.
+                MessageBox.Show(e.Message);
             }
         }
 
         public void unload()
         {
+            TimerItem.Dispose();
         }
 
         public bool IsAlive()
