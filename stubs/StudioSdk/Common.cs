@@ -1,5 +1,5 @@
 // Stand-in for the Studio's common library (TorriMex.iBolt.Common and Torrimex.iBolt.Common): the
-// Studio hands the component its own copy, which can't be had. Only what 002_azurestorage uses;
+// Studio hands the component its own copy, which can't be had. Only what azurestorage uses;
 // WPF is not rebuilt, StepWindowContainer is a plain WPF Window hosting the step's view.
 using System;
 using System.IO;

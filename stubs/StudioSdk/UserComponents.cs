@@ -1,5 +1,5 @@
 // Stand-in for the Studio SDK's user-component contracts. The Studio, the host program that loads
-// 002_azurestorage, hands the component its own SDK assembly, which can't be had; this holds only
+// azurestorage, hands the component its own SDK assembly, which can't be had; this holds only
 // what the component uses.
 using System;
 using System.Collections.Generic;
