@@ -20,7 +20,7 @@ namespace XPI_SDK.Trigger.Polling.test
 
             // Hashtable is keyed by object, so h[0] looks up the integer key 0, not the first
             // entry; with only string keys this yields null.
-            object obj = (object)h[0];
+            object obj = h[0];
 
         }
 
