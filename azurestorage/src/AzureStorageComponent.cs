@@ -44,10 +44,10 @@ public class AzureStorageComponent : IUserComponent
         configurationChanged = false;
 
         MyView view = new MyView { DataContext = myviewmodel };
-        StepWindowContainer c1 = new StepWindowContainer(view, null) { Owner = System.Windows.Application.Current.MainWindow };
+        StepWindowContainer windowContainer = new StepWindowContainer(view, null) { Owner = System.Windows.Application.Current.MainWindow };
         // The dialog result is overridden below when the view reports OK, so a true return means
         // the user saved.
-        bool? result = c1.ShowDialog();
+        bool? result = windowContainer.ShowDialog();
         if (view.CloseResult == DialogCloseResult.OK)
         {
             result = true;

@@ -40,9 +40,9 @@ public class AzureStorageStep : IStep
             byte[] payload = stepParams.PayloadOBject;
 
             // This decoded copy is used only for the log; GetOperation receives the raw bytes.
-            string pll = System.Text.Encoding.Unicode.GetString(stepParams.PayloadOBject);
+            string payloadText = System.Text.Encoding.Unicode.GetString(stepParams.PayloadOBject);
 
-            logazurestorage.Info("AzureStorage payload \n" + pll);
+            logazurestorage.Info("AzureStorage payload \n" + payloadText);
 
             stepParams.ResourceObject.TryGetValue("AzureEndpointSuffix", out AzureEndpointSuffix);
             stepParams.ResourceObject.TryGetValue("AzureAccountName", out AzureAccountName);

@@ -16,7 +16,7 @@ namespace TorriMex.Integration.Sdk.Trigger
     public class tester : IExternalTrigger
     {
 
-        FlowLauncher l;
+        FlowLauncher flowLauncher;
         System.Threading.Timer TimerItem;
         StateObjClass StateObj;
         public tester()
@@ -25,10 +25,10 @@ namespace TorriMex.Integration.Sdk.Trigger
             System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "WriteText.txt"), "kk");
 
         }
-        public void load(TriggerGeneralParams triggerConfiguration, FlowLauncher lp)
+        public void load(TriggerGeneralParams triggerConfiguration, FlowLauncher flowLauncher)
         {
             MessageBox.Show("1");
-            this.l = lp;
+            this.flowLauncher = flowLauncher;
 
             StateObj = new StateObjClass();
             StateObj.TimerCanceled = false;
@@ -43,8 +43,8 @@ namespace TorriMex.Integration.Sdk.Trigger
         }
 
         /// <summary>
-        /// Expects l to be set by load; each response must hold string values under all three
-        /// argument names or the casts and lookups throw.
+        /// Expects flowLauncher to be set by load; each response must hold string values under all
+        /// three argument names or the casts and lookups throw.
         /// </summary>
         void OnCallBack(Object StateObj)
         {
@@ -56,7 +56,7 @@ namespace TorriMex.Integration.Sdk.Trigger
                 argumentsToXpi.Add("Argument2", "Robin");
                 argumentsToXpi.Add("Argument3", "Nb");
                 MessageBox.Show("3");
-                Response r = l.invoke(argumentsToXpi);
+                Response r = flowLauncher.invoke(argumentsToXpi);
                 string s1 = (string)r.getData("Argument1").getValue();
                 string s2 = (string)r.getData("Argument2").getValue();
                 string s3 = (string)r.getData("Argument3").getValue();
